@@ -1,0 +1,62 @@
+namespace Idle3.Sources {
+    /// <summary>
+    /// Kinds of trophy goals. Members take implicit values by position, so inserting or reordering
+    /// shifts every later value; add new kinds just before Unknown.
+    /// </summary>
+    public enum TrophyCellTypes {
+        TotalPointsAccumulated,
+        IdlePointsAccumulated,
+        MousePointsAccumulated,
+        KeyboardPointsAccumulated,
+        PlusPointsAccumulated,
+        IdleTimeSeconds,
+        MouseClicks,
+        MouseTravelDistancePixels,
+        KeyboardPresses,
+        PlayerLevel,
+        BoardNumber,
+        TrophyPoints,
+        StarsCollected,
+        IdlePower,
+        MousePower,
+        KeyboardPower,
+        PointsPower,
+        IdleCombo,
+        MouseCombo,
+        KeyboardCombo,
+        PointsCombo,
+        MaxIdleComboSeconds,
+        MaxMouseComboClicks,
+        MaxKeyboardComboPresses,
+        MaxPlusComboObtained,
+        BeaconsCollected,
+        ActivityOn1stApril,
+        TotalPointsPerDay,
+        DiscountValue,
+        SourceFullMaintainability,
+        PointsCellsCollected,
+        BoardsCompletelyDiscovered,
+        BoardsRolledInstantly,
+        ExploreSkillGrid,
+        UselessBoardsDiscovered,
+        SpecializedBoardDiscovered,
+        ObtainCellTypes,
+        TotalKeyboardButtonHoldSeconds,
+        IdleCellsCollected,
+        MouseCellsCollected,
+        KeyboardCellsCollected,
+        ComboLostByIdling,
+        ComboLostByMouse,
+        ComboLostWithKeyboard,
+        ComboSavedForIdle,
+        ComboSavedForMouse,
+        ComboSavedForKeyboard,
+        ComboLostForPoints,
+        CellsDiscovered,
+        SkillsUsed,
+        /// <summary>
+        /// Catch-all kind, kept last so it sits after every real goal kind.
+        /// </summary>
+        Unknown,
+    }
+}
