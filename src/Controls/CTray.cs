@@ -50,8 +50,8 @@ namespace Idle3.Sources.Controls
         {
             // Set icon
             m_trayIcon.Icon = Game.Player.Points > 0
-                ? new Icon(Resources.TrayIconUpgrade, SystemInformation.SmallIconSize)
-                : new Icon(Resources.TrayIconEmpty, SystemInformation.SmallIconSize);
+                ? new Icon(Properties.Resources.TrayIconUpgrade, SystemInformation.SmallIconSize)
+                : new Icon(Properties.Resources.TrayIconEmpty, SystemInformation.SmallIconSize);
         }
 
         /// <summary>

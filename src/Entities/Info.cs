@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 using Idle3.Sources.Engine;
 using Idle3.Sources.Types;
 using Idle3.Sources.Widgets;
-using Idle3.Sources.Renderers;
 
 #endregion
 

@@ -8,7 +8,6 @@ using Newtonsoft;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Nez;
-using Idle3.Sources.Engine.Extensions;
 
 namespace Idle3.Sources.Entities
 {
@@ -90,6 +89,7 @@ namespace Idle3.Sources.Entities
 
             result.TotalPoints  = new UnlimitedNumber(0);
             result.PointsLog    = new PointsLog(result.TotalPoints);
+            result.Tutorial     = new Tutorial();
 
             result.Roll();
 
@@ -108,7 +108,7 @@ namespace Idle3.Sources.Entities
 
         public void AfterLoad() 
         {
-            if (Game.Config.ColorScheme == ColorScheme.Classic)
+            if (Game.Config.ColorScheme == GameConfig.ColorSchemes.Classic)
                 this.SawClassic = true;
             else
                 this.SawDark = true;
@@ -157,6 +157,7 @@ namespace Idle3.Sources.Entities
             PointsLog   = file.HasProperty(SaveFile.Property.PointsLog) ? PointsLog.Deserialize(file.GetProperty<JToken>(SaveFile.Property.PointsLog)) : new PointsLog(TotalPoints);
 
             BoardNum        = file.GetProperty<uint>(SaveFile.Property.BoardNum);
+            Tutorial        = file.HasProperty(SaveFile.Property.Tutorial) ? Tutorial.Deserialize(file.GetProperty<JToken>(SaveFile.Property.Tutorial)) : new Tutorial();
 
             Board           = Board.Deserialize(file.GetProperty<IEnumerable<JToken>>(SaveFile.Property.BoardData));
             if (vers.Minor == 0 && vers.Build < 18)
@@ -353,7 +354,7 @@ namespace Idle3.Sources.Entities
             this.AddExperience(power);
         }
 
-        public void Save(bool writeThrough)
+        public void Save(bool writeThrough = false)
         {
             SaveFile.Save(writeThrough);
             timeSinceSave = TimeSpan.Zero;

@@ -4,12 +4,9 @@ using System;
 using System.Collections.Generic;
 
 using Nez;
-using Nez.UI;
 
 using Newtonsoft.Json.Linq;
 
-using Idle3.Sources.Entities.Trophies;
-using Idle3.Sources.Settings;
 using Idle3.Sources.Types;
 using Idle3.Sources.Widgets;
 

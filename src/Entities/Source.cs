@@ -1,7 +1,6 @@
 using System;
 using Idle3.Sources.Controls;
 using Idle3.Sources.Engine;
-using Idle3.Sources.GameConstants;
 using Microsoft.Xna.Framework;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,8 +1,5 @@
 using Idle3.Sources.Engine;
 using Idle3.Sources.Entities.Stats;
-using Idle3.Sources.Extensions;
-using Idle3.Sources.Interfaces;
-using Idle3.Sources.Storage;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

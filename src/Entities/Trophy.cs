@@ -7,12 +7,10 @@ using Microsoft.Xna.Framework;
 using Newtonsoft.Json.Linq;
 
 using Nez;
-using Nez.Console;
 using Nez.Sprites;
 using Nez.Textures;
 
 using Idle3.Sources.Engine;
-using Idle3.Sources.Renderers;
 using Idle3.Sources.Types;
 using Idle3.Sources.Widgets;
 

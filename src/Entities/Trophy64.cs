@@ -1,6 +1,5 @@
 using System;
 using Idle3.Sources.Engine;
-using Idle3.Sources.Interfaces;
 using Idle3.Sources.Types;
 
 namespace Idle3.Sources.Entities
@@ -319,7 +318,7 @@ namespace Idle3.Sources.Entities
                     break;
                 case Trophies.IdleCellsCollected:
                     checkFunction = () => Game.Player.GetCollected(Upgrades.IdlePower) +
-                                          Game.Player.GetCollected(Upgrades.MouseCombo) +
+                                          Game.Player.GetCollected(Upgrades.IdleCombo) +
                                           Game.Player.GetCollected(Upgrades.IdleSave);
                     break;
                 case Trophies.MouseCellsCollected:
@@ -329,7 +328,7 @@ namespace Idle3.Sources.Entities
                     break;
                 case Trophies.KeyboardCellsCollected:
                     checkFunction = () => Game.Player.GetCollected(Upgrades.KeyboardPower) +
-                                          Game.Player.GetCollected(Upgrades.KeyboardSave) +
+                                          Game.Player.GetCollected(Upgrades.KeyboardCombo) +
                                           Game.Player.GetCollected(Upgrades.KeyboardSave);
                     break;
                 default:
@@ -368,9 +367,9 @@ namespace Idle3.Sources.Entities
                     // The description has a placeholder for the scheme name, and the name comes
                     // from the loaded scheme.
                     displayFunction = trophy => string.Format(ResourceManager.GetDescription(type),
-                        ResourceManager.GetTranslation(Game.Config.LoadedColorScheme == ColorScheme.Classic
-                            ? Translations.ClassicColorScheme
-                            : Translations.DarkColorScheme));
+                        ResourceManager.GetTranslation(Game.Config.LoadedColorScheme == GameConfig.ColorSchemes.Classic
+                            ? Translations.ColorClassicTrophy
+                            : Translations.ColorDarkTrophy));
                     break;
                 default:
                     displayFunction = trophy => ResourceManager.GetDescription(type) +

@@ -118,6 +118,7 @@ namespace Idle3.Sources.Widgets
 			// equal to it skips border tinting and the notification.
 			if(m_lastCleanColor == m_adjustedColors[AdjustableColors.Clean])
 				return;
+			m_lastCleanColor = m_adjustedColors[AdjustableColors.Clean];
 
 			foreach(var sprite in m_borders)
 				sprite.setColor(m_adjustedColors[AdjustableColors.WindowBorders]);

@@ -20,6 +20,7 @@ namespace Idle3.Sources.Widgets
 		private readonly IReadOnlyList<TutorialItem> m_entries;
 		private readonly TutorialView.WItemsScroll m_flipFwdButton;
 		private readonly TutorialView.WItemsScroll m_flipBwdButton;
+		private readonly TutorialView.WDescription m_description;
 
 		private int m_page = 0;
 
@@ -77,6 +78,8 @@ namespace Idle3.Sources.Widgets
 			y += 36;
 			m_flipFwdButton = new TutorialView.WItemsScroll(m_entity.transform, new Vector2(x, y), FlipForward, "entries-next-button");
 
+			m_description = new TutorialView.WDescription(m_entity.transform, new Vector2(x + 40, 17));
+
 			// Entries are read once here, so entries added later are not shown until a new
 			// WTutorial is built.
 			m_entries = Game.Player.Tutorial.GetEntries();
@@ -85,6 +88,7 @@ namespace Idle3.Sources.Widgets
 
 		public void ShowTutorial(string name)
 		{
+			m_description.SetText(ResourceManager.GetTutorial(name));
 		}
 
 		public void FlipForward()

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Idle3.Sources.Types;
 
-namespace Idle3.Sources.Entities.Trophies
+namespace Idle3.Sources.Entities
 {
     /// <summary>
     /// Each section returns nine trophies. Unknown entries fill the empty slots, so order and count

@@ -1,5 +1,4 @@
 using Idle3.Sources.Engine;
-using Idle3.Sources.Engine.GameConfig;
 using Microsoft.Xna.Framework;
 using Nez;
 
@@ -15,12 +14,13 @@ namespace Idle3.Sources.Widgets.ConfigView
         {
         }
 
-        protected override void SetOption(Engine.GameConfig.BackupPolicies newPolicy)
+        protected override bool SetOption(Engine.GameConfig.BackupPolicies newPolicy)
         {
             Game.Config.BackupPolicy = newPolicy;
             // Saved immediately so the chosen policy persists even if the game exits before any
             // later config save.
             Game.Config.Save();
+            return true;
         }
     } 
 }

@@ -10,7 +10,7 @@ namespace Idle3.Sources.Widgets.Tabs
 	/// </summary>
 	class WShowcaseTab : WTab, IHelperEntity
 	{
-		public WShowcaseTab(Scene scene, Transform parent, Vector2 pos, Vector2 boundsOffset, i3.View view)
+		public WShowcaseTab(Scene scene, Transform parent, Vector2 pos, Vector2 boundsOffset, View view)
 			: base("showcase", Translations.TabShowcase, Translations.TabShowcaseHelp, scene, parent, pos, boundsOffset, view)
 		{
 			Game.Player.Showcase.OnAchieve += Update;

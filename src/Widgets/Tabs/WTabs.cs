@@ -98,7 +98,7 @@ namespace Idle3.Sources.Widgets.Tabs
                     break;
 
                 case View.Tutorial:
-                    MainWindow.SetView(new WHelp(new Vector2(39, 31)));
+                    MainWindow.SetView(new WTutorial(new Vector2(39, 31)));
                     break;
 
                 case View.Showcase:
@@ -107,8 +107,8 @@ namespace Idle3.Sources.Widgets.Tabs
             }
 
             // The previous view's tab is deactivated before MainWindow.View is overwritten;
-            // View.Unknown means no tab was active yet.
-            if (MainWindow.View != View.Unknown)
+            // View.None means no tab was active yet.
+            if (MainWindow.View != View.None)
                 m_registeredTabs[MainWindow.View].Deactivate();
 
             m_registeredTabs[view].Activate();
