@@ -44,8 +44,8 @@ namespace Idle3.Sources.Widgets.TutorialView
 		}
 
 		/// <summary>
-		/// The old icon is destroyed before a new one is created. An item of any other type leaves
-		/// m_icon unset or pointing at the destroyed icon, so Show is then called on it.
+		/// The old icon is destroyed before a new one is created. A cell type that has no icon
+		/// (Unknown) leaves m_icon null.
 		/// </summary>
 		public void SetEntry(TutorialItem item)
 		{
@@ -58,9 +58,9 @@ namespace Idle3.Sources.Widgets.TutorialView
 			else if (m_item is TutorialItemBoardCell)
 				m_icon = WUpgrade.Create((m_item as TutorialItemBoardCell).Type, m_entity.transform);
 
-			m_icon.Show();
+			m_icon?.Show();
 			// Read entries are highlighted at once so the marking persists across page flips.
-			if (item.State == TutorialItem.ItemState.Read) m_icon.Highlight();
+			if (item.State == TutorialItem.ItemState.Read) m_icon?.Highlight();
 
 			Clickable = true;
 			Enable();
@@ -87,7 +87,7 @@ namespace Idle3.Sources.Widgets.TutorialView
 			if (m_item.State == TutorialItem.ItemState.Visible)
 			{
 				m_item.Read();
-				m_icon.Highlight();
+				m_icon?.Highlight();
 			}
 
 			m_tutorial.ShowTutorial(m_item.Name);
