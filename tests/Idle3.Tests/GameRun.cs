@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Game = Idle3.Sources.Game;
 using Idle3.Sources.Engine;
 using Idle3.Sources.Widgets;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Newtonsoft.Json.Linq;
+using Nez;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -76,6 +79,37 @@ namespace Idle3.Tests
             m_mouse = mouse ?? m_mouse;
             Game.Frame(new GameTime(m_total, elapsed), keyboard, m_mouse);
         }
+
+        /// <summary>
+        /// Closes the game, changes its save and starts it again on the changed save.
+        /// </summary>
+        public void EditSave(Action<JObject> edit)
+        {
+            Close();
+            var save = JObject.Parse(File.ReadAllText(SavePath));
+            edit(save);
+            File.WriteAllText(SavePath, save.ToString());
+            Start();
+        }
+
+        /// <summary>
+        /// Presses and releases that many keys, at most a hundred a frame.
+        /// </summary>
+        public void Press(int count)
+        {
+            var keys = Enum.GetValues<Keys>().Where(key => key != Keys.None).Take(100).ToArray();
+            for (; count > 0; count -= keys.Length)
+            {
+                Frame(keyboard: new KeyboardState(keys.Take(Math.Min(count, keys.Length)).ToArray()));
+                Frame();
+            }
+        }
+
+        /// <summary>
+        /// The text of the first Text component of the scene entity of that name.
+        /// </summary>
+        public static string TextOf(string entityName)
+            => MainWindow.Scene.entities.Last(entity => entity.name == entityName).components.OfType<Text>().First().text;
 
         public static MouseState MouseAt(int x, int y, bool pressed = false)
             => new MouseState(x, y, 0, pressed ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
