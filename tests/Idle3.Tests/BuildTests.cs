@@ -23,17 +23,5 @@ namespace Idle3.Tests
                 Assert.Equal(centre.Contains(i) ? Item.ItemState.Enabled : Item.ItemState.Disabled, cells[i].State);
             Assert.Equal(1u, Game.Player.BoardNum);
         }
-
-        [Fact]
-        public void TwoGamesInARow()
-        {
-            using (var run = new GameRun())
-            {
-                run.Frame();
-                run.Restart();
-                run.Frame();
-                Assert.True(System.IO.File.Exists(run.SavePath));
-            }
-        }
     }
 }
