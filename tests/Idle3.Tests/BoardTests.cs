@@ -76,9 +76,11 @@ namespace Idle3.Tests
             Assert.NotSame(old, Game.Player.Board);
             Assert.Equal(1ul, Game.Player.Points);
 
-            // The view holds the new board: a click on its centre activates the new cell.
+            // The view holds the new board: a click on its centre activates the new cell, whatever
+            // its type (a roll cell is activated before it rolls again).
+            var rolled = Game.Player.Board.GetContents()[40];
             run.Click(centre.X, centre.Y);
-            Assert.Equal(Item.ItemState.Active, Game.Player.Board.GetContents()[40].State);
+            Assert.Equal(Item.ItemState.Active, rolled.State);
         }
 
         [Fact]
