@@ -48,7 +48,8 @@ namespace Idle3.Sources.Controls
         /// </summary>
         static void UpdateIcon()
         {
-            // Set icon
+            // Set icon, releasing the one it replaces
+            m_trayIcon.Icon?.Dispose();
             m_trayIcon.Icon = Game.Player.Points > 0
                 ? new Icon(Properties.Resources.TrayIconUpgrade, SystemInformation.SmallIconSize)
                 : new Icon(Properties.Resources.TrayIconEmpty, SystemInformation.SmallIconSize);

@@ -75,6 +75,14 @@ namespace Idle3.Tests
             Assert.Equal(3ul, trophies[Trophies.DiscountValue].Level);
             Assert.Equal(3ul, trophies[Trophies.TotalPointsAccumulated].Level);
             Assert.Equal(4ul, trophies[Trophies.BoardsRolledInstantly].Level);
+
+            // The showcase labels a cell with its trophy's level, once.
+            run.Click(407, 201);
+            run.Frame();
+            var index = Game.Player.Showcase.GetContents().ToList().FindIndex(trophy => trophy.Type == Trophies.KeyboardPresses);
+            var cell = MainWindow.Scene.entities.Last(entity => entity.name == $"showcase-cell {index / 9}-{index % 9}");
+            var icon = MainWindow.Scene.entities.Single(entity => entity.transform.parent == cell.transform);
+            Assert.Equal(new[] { "3", "3" }, icon.components.OfType<Nez.Text>().Select(text => text.text));
         }
 
         [Fact]

@@ -80,9 +80,10 @@ namespace Idle3.Sources.Widgets.Grid
                     m_icon = CommonIcons.Unknown;
                     break;
             }
+            // A swapped-out trophy stops refreshing this cell; Dispose undoes the last subscription.
+            if (m_item != null)
+                m_item.OnAchieve -= Refresh;
             m_item = item;
-            // The subscription is undone in Dispose, so a cell whose trophy is swapped without
-            // Dispose keeps refreshing on the old trophy too.
             m_item.OnAchieve += Refresh;
             Refresh();
         }
@@ -111,8 +112,9 @@ namespace Idle3.Sources.Widgets.Grid
                     m_itemView.Highlight();
                     break;
                 case Entities.Item.ItemState.Disabled:
-                    // Enable is attached here but removed only in WCell.Dispose, so each refresh
-                    // of a disabled trophy adds another handler.
+                    // Enable is attached once however often a disabled trophy is refreshed, and
+                    // removed in WCell.Dispose.
+                    m_item.OnEnable -= Enable;
                     m_item.OnEnable += Enable;
                     UpdateState();
                     break;

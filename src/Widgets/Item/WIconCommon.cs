@@ -43,8 +43,8 @@ namespace Idle3.Sources.Widgets.Item
             if (Visible && m_marked)
                 ShowDot();
 
-            // ShowRank has no guard of its own, so every visible Refresh adds another pair of text
-            // components.
+            // ShowRank returns once the label exists, so a later Refresh adds no second pair of
+            // text components.
             if (Visible)
                 ShowRank();
 
@@ -68,7 +68,7 @@ namespace Idle3.Sources.Widgets.Item
         /// </summary>
         private void ShowRank()
         {
-            if (m_text.Length == 0)
+            if (m_text.Length == 0 || m_textDisplay != null)
                 return;
 
             BitmapFont font = ResourceManager.GetBitmapFont(Fonts.Rabbitmapism24);

@@ -73,8 +73,8 @@ namespace Idle3.Sources.Widgets.Item
                 m_display.Show();
             }
 
-            // Highlighting before the icon is visible throws, because m_display is still null.
-            if (Highlighted)
+            // A highlight set before the icon is visible waits for the Refresh that builds it.
+            if (Visible && Highlighted)
                 m_display.Highlight();
 
             base.Refresh();
@@ -102,8 +102,8 @@ namespace Idle3.Sources.Widgets.Item
                 m_icon.setColor(new Color(50, 50, 50, 50));
             }
 
-            // Needs m_icon, so an icon that is highlighted but never shown fails here.
-            if (Highlighted)
+            // Needs m_icon, so a highlight waits until the icon has been shown.
+            if (Visible && Highlighted)
                 m_icon.setColor(new Color(255, 255, 255, 255));
 
             base.Refresh();

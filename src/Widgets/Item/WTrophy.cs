@@ -67,11 +67,11 @@ namespace Idle3.Sources.Widgets.Item
                 return;
             }
 
-            // The badge sits on layer 0 below the number text on layer 1, so the digits draw on
-            // top of the icon.
+            // The badge sits on layer 2, behind the number text on layers 1 and 0 (a lower layer
+            // draws in front), so the digits draw on top of the badge.
             m_rankIcon = m_entity.addComponent(new Sprite(ResourceManager.GetTexture(Resources.TrophyRankIcon)));
             m_rankIcon.setLocalOffset(new Vector2(10.0f, 10.0f));
-            m_rankIcon.setRenderLayer(0);
+            m_rankIcon.setRenderLayer(2);
 
             BitmapFont tFont = ResourceManager.GetBitmapFont(Fonts.Rabbitmapism12);
             tFont.spacing = 1.0f;
@@ -81,8 +81,8 @@ namespace Idle3.Sources.Widgets.Item
             m_rankValueText.setHorizontalAlign(HorizontalAlign.Right);
             m_rankValueText.setRenderLayer(1);
 
-            // The outline font is drawn on layer 0, under the fill text at the same offset, to
-            // give the digits a border.
+            // The outline font is drawn on layer 0, in front of the fill text at the same offset,
+            // to give the digits a border.
             tFont = ResourceManager.GetBitmapFont(Fonts.RabbitmapismOutline12);
             tFont.spacing = 1.0f;
             // The outline starts transparent and only gets its colour once UpdateColors has read

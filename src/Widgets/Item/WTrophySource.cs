@@ -24,9 +24,9 @@ namespace Idle3.Sources.Widgets.Item
                 m_display.Show();
             }
 
-            // Highlighting is passed on to the child on every refresh while set, since Highlighted
-            // is never cleared.
-            if (Highlighted)
+            // Highlighting is passed on to the child on every visible refresh while set, since
+            // Highlighted is never cleared.
+            if (Visible && Highlighted)
             {
                 m_display.Highlight();
             }

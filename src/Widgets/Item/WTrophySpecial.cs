@@ -24,8 +24,8 @@ namespace Idle3.Sources.Widgets.Item
             if (Visible && m_icon == null)
             {
                 m_icon = m_entity.addComponent(new Sprite(ResourceManager.GetSprite(m_type)));
-                // Layer 2 keeps this sprite separate from the rank badge layers 0 and 1.
-                m_icon.setRenderLayer(2);
+                // Layer 3 keeps this sprite behind the rank badge layers 0 to 2.
+                m_icon.setRenderLayer(3);
             }
 
             base.Refresh();

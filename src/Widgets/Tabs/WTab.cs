@@ -98,6 +98,8 @@ namespace Idle3.Sources.Widgets.Tabs
             m_borderColors.active = MainWindow.GetAdjustedColor(AdjustableColors.TabBorderActive);
 
             m_backgroundColors.hover = MainWindow.GetAdjustedColor(AdjustableColors.TabBgHover);
+
+            SetStyle(m_style);
         }
 
         public void ShowNumber(int number)
